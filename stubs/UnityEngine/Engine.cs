@@ -64,6 +64,7 @@ namespace UnityEngine
                 try { d.action(); } catch (Exception e) { Console.WriteLine($"error: {e.GetType().Name}: {e.Message}"); }
             }
             Each("Start");
+            Physics.Step();
             Each("Update");
             foreach (var m in Live().OfType<MonoBehaviour>())
                 foreach (var r in m.routines.ToList())
