@@ -30,7 +30,7 @@ public class LevelManager : MonoBehaviour
 
     void Start()
     {
-        CurrentLevel = PlayerPrefs.GetInt("CurrentLevel");
+        CurrentLevel = PlayerPrefs.GetInt("CurrentCurrentLevel");
         // CurrentLevel is 1-based. The level object at CurrentLevel-1 must have a child named
         // SpawnPoint. A missing key reads 0, which gives index -1 and throws.
         SpawnPoint = Level[CurrentLevel-1].transform.Find("SpawnPoint").gameObject;

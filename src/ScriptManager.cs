@@ -35,9 +35,9 @@ public class ScriptManager : MonoBehaviour
 
         Cars = new List<GameObject>();
         CurrentLevel = PlayerPrefs.GetInt("CurrentCurrentLevel");
-        // The time limit is stored per level under "CurrentLevel{n}Time". A missing key reads as
-        // 0, so Update goes straight to the fail branch.
-        time = PlayerPrefs.GetFloat("CurrentLevel" + CurrentLevel + "Time");
+        // The time limit is stored per level under "Level{n}Time". A missing key reads as 0, so
+        // Update goes straight to the fail branch.
+        time = PlayerPrefs.GetFloat("Level" + CurrentLevel + "Time");
         pausedScreen.SetActive(false);
         totalCars = Cars.Count;
 		
@@ -67,12 +67,12 @@ public class ScriptManager : MonoBehaviour
             if (Cars.Count.Equals(0))
             {
                 bgMusic.enabled=true;
-				// Advancing the saved level and setting "Level{n+1}Lock" to 1 unlocks the next
+				// Advancing the saved level and setting "Level{n+1}Locked" to 0 unlocks the next
 				// level. Save flushes both before the scene changes.
 				PlayerPrefs.SetInt("CurrentCurrentLevel",CurrentLevel+1);
-                PlayerPrefs.SetInt("Level"+(CurrentLevel+1)+"Lock", 1);
+                PlayerPrefs.SetInt("Level"+(CurrentLevel+1)+"Locked", 0);
                 PlayerPrefs.Save();
-                Initiate.Fade("CurrentLevelComplete", Color.black, 2.5f);
+                Initiate.Fade("levelComplete", Color.black, 2.5f);
             }
             else
             {

@@ -226,8 +226,9 @@ namespace UnityStandardAssets.Utility
         public void OnPointerDown()
         {
             isshotting = true;
-            // Holding the goal button resumes the run and moves the goal button to a new random
-            // slot.
+            // Holding the goal button clears escap, resumes the run and moves the goal button to a
+            // new random slot.
+            escap = false;
             esca();
 
         }
