@@ -21,6 +21,7 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         internal static int sceneIndex = -1;
         static int? pendingLoad;
+        internal static bool LoadPending => pendingLoad != null;
         static AsyncOperation pendingOperation;
         static bool building;
         static readonly List<Delayed> delayed = new List<Delayed>();
