@@ -91,7 +91,7 @@ public static class Host
         Line("drawn", GUI.drawn);
         Line("camera", Object.FindObjectsOfType<Camera>().Where(c => c.enabled).Select(c => $"{c.name} at {c.transform.position}"));
         Line("characters", Object.FindObjectsOfType<Animation>().Select(a =>
-            $"{a.name} at {a.transform.position} {a.Cast<AnimationState>().FirstOrDefault(s => a.IsPlaying(s.name))?.name}"));
+            $"{a.name} at {a.transform.position} {a.Cast<AnimationState>().FirstOrDefault(s => a.IsPlaying(s.name))?.name}".TrimEnd()));
         Line("playing", Object.FindObjectsOfType<AudioSource>().Where(s => s.isPlaying).Select(s =>
             $"{s.clip.name}{(s.mute ? " (muted)" : "")} at volume {s.volume:0.##}"));
         return screen.ToString();

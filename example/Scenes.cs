@@ -279,11 +279,11 @@ public static class Scenes
         smooth.height = 2;
         Set(smooth, "rotationDamping", 3f);
         Set(smooth, "heightDamping", 3f);
-        var chase = At("ChaseCamera", 0, -13, cameras, 3);
+        var chase = At("ChaseCamera", 0, -12, cameras, 4.5f);
         chase.AddComponent<Camera>().enabled = false;
         chase.AddComponent<AudioListener>().enabled = false;
         var chaser = chase.AddComponent<CameraFollow>();
-        chaser.target = player.transform;
+        chaser.target = At("CameraTarget", 0, -8, player, 1.95f).transform;
         chaser.smoothing = 2;
         chaser.MaxDistance = 5;
         chaser.MinDistance = 3;
