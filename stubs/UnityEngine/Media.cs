@@ -21,7 +21,7 @@ namespace UnityEngine
         bool playing;
         float endsAt;
 
-        public bool isPlaying => playing && isActiveAndEnabled && (clip.length <= 0 || Time.realtimeSinceStartup < endsAt);
+        public bool isPlaying => playing && isActiveAndEnabled && clip != null && (clip.length <= 0 || Time.realtimeSinceStartup < endsAt);
 
         /// <summary>A disabled source plays nothing.</summary>
         public void Play()

@@ -19,8 +19,8 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !Missing(o);
 
         public static void Destroy(Object o) => Engine.Later(0, () => DestroyImmediate(o));
-        public static void DestroyImmediate(Object o) => Engine.Destroy(o is Component c ? c.gameObject : o as GameObject);
-        public static void DontDestroyOnLoad(Object o) => ((o as GameObject) ?? ((Component)o).gameObject).transform.root.gameObject.kept = true;
+        public static void DestroyImmediate(Object o) => Engine.Destroy((GameObject)o);
+        public static void DontDestroyOnLoad(Object o) => ((GameObject)o).transform.root.gameObject.kept = true;
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object =>

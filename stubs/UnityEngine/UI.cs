@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI: Text, Image, Button with its click event, and the event trigger that
 // hands pointer down and pointer up to the methods a scene wires to it.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -10,7 +11,15 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void Invoke() { foreach (var call in calls.ToArray()) call(); }
+        /// <summary>Calls each listener; an exception is printed and the rest still run, as the engine logs it.</summary>
+        public void Invoke()
+        {
+            foreach (var call in calls.ToArray())
+            {
+                try { call(); }
+                catch (Exception e) { Console.WriteLine($"error: {e.GetType().Name}: {e.Message}"); }
+            }
+        }
     }
 }
 
