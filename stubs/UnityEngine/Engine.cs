@@ -62,7 +62,7 @@ namespace UnityEngine
             foreach (var d in delayed.Where(d => d.at <= Time.realtimeSinceStartup).ToList())
             {
                 delayed.Remove(d);
-                try { d.action(); } catch (Exception e) { Console.WriteLine($"error: {e.GetType().Name}: {e.Message}"); }
+                try { d.action(); } catch (Exception e) { Report(e); }
             }
             Each("Start");
             Physics.Step();
@@ -98,18 +98,18 @@ namespace UnityEngine
                 methods[(c.GetType(), message)] = method;
             }
             try { method?.Invoke(c, method.GetParameters().Length == 0 ? null : args); }
-            catch (TargetInvocationException e) { Report(e.InnerException, c, message); }
+            catch (TargetInvocationException e) { Report(e.InnerException, $" ({c.GetType().Name}.{message})"); }
         }
 
-        static void Report(Exception e, Component c, string where) =>
-            Console.WriteLine($"error: {e.GetType().Name}: {e.Message} ({c.GetType().Name}.{where})");
+        /// <summary>Prints an exception and goes on, as the engine logs it.</summary>
+        internal static void Report(Exception e, string where = "") => Console.WriteLine($"error: {e.GetType().Name}: {e.Message}{where}");
 
         internal static void Advance(MonoBehaviour m, Routine r)
         {
             m.routines.Remove(r);
             if (!m.gameObject.activeInHierarchy) return;
             try { if (!r.body.MoveNext()) return; }
-            catch (Exception e) { Report(e, m, "coroutine"); return; }
+            catch (Exception e) { Report(e, $" ({m.GetType().Name} coroutine)"); return; }
             if (m.destroyed || !m.gameObject.activeInHierarchy) return;
             r.frame = Time.frameCount;
             r.resumeAt = r.body.Current is WaitForSeconds w ? Time.time + w.seconds : 0;

@@ -11,13 +11,13 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
-        /// <summary>Calls each listener; an exception is printed and the rest still run, as the engine logs it.</summary>
+        /// <summary>Calls each listener; an exception is printed and the rest still run.</summary>
         public void Invoke()
         {
             foreach (var call in calls.ToArray())
             {
                 try { call(); }
-                catch (Exception e) { Console.WriteLine($"error: {e.GetType().Name}: {e.Message}"); }
+                catch (Exception e) { Engine.Report(e); }
             }
         }
     }
