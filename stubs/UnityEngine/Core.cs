@@ -28,18 +28,18 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public static readonly string FilePath = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
+        static readonly string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
         static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 
         internal static void Load()
         {
             values.Clear();
-            if (!File.Exists(FilePath)) return;
-            foreach (var parts in File.ReadAllLines(FilePath).Select(l => l.Split('\t', 3)))
+            if (!File.Exists(file)) return;
+            foreach (var parts in File.ReadAllLines(file).Select(l => l.Split('\t', 3)))
                 values[parts[1]] = parts[0] == "i" ? int.Parse(parts[2], inv) : parts[0] == "f" ? float.Parse(parts[2], inv) : (object)parts[2];
         }
 
-        public static void Save() => File.WriteAllLines(FilePath, values.Select(v =>
+        public static void Save() => File.WriteAllLines(file, values.Select(v =>
             (v.Value is int ? "i" : v.Value is float ? "f" : "s") + "\t" + v.Key + "\t" + Convert.ToString(v.Value, inv)));
 
         public static bool HasKey(string key) => values.ContainsKey(key);
