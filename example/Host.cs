@@ -26,14 +26,14 @@ public static class Host
         if (!Engine.Quitting) Engine.Quit();
     }
 
-    /// <summary>A new run of the game, in the named scene; gives the screen after its first frame.</summary>
+    /// <summary>A new run of the game, in the named scene; gives the screen after its first frame, or nothing if it can't load.</summary>
     public static string Start(string scene)
     {
         Scenes.Register();
         held = null;
         Engine.Start(scene);
-        Engine.Step();
-        return Screen();
+        if (!Engine.Quitting) Engine.Step();
+        return Engine.Quitting ? "" : Screen();
     }
 
     public static string Do(string line)

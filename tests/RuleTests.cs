@@ -149,11 +149,15 @@ public class RuleTests
     }
 
     [Fact]
-    public void ChaseClockCountsDownWhileACarIsLooseAndRunsOutToLevelFailed()
+    public void ChaseClockCountsDownWhileACarIsLooseAndRunsOutToLevelFailedAndAReplayedChaseHasStarted()
     {
+        void Chase()
+        {
+            Engine.Start("Chase");
+            new GameObject("Thief").AddComponent<Thief>();
+        }
         Play.Start("PlayerSelect", () => PlayerPrefs.SetInt("CurrentCurrentLevel", 2));
-        Engine.Start("Chase");
-        new GameObject("Thief").AddComponent<Thief>();
+        Chase();
         Assert.Contains("Timer \"Time: 0:55\"", Play.Do("wait 0"));
         Assert.Contains("Resume | Replay | MainMenu", Play.Do("key escape"));
         Assert.Equal(0, Time.timeScale);
@@ -162,5 +166,11 @@ public class RuleTests
         Assert.Contains("Timer \"Time: 0:9\"", Play.Do("click ObjectiveOK", "wait 45"));
         Play.Do("wait 11");
         Assert.Equal("LevelFailed", Play.Scene);
+        Chase();
+        var replayed = Play.Do("key escape", "click Replay");
+        Assert.DoesNotContain("Resume", replayed.Substring(replayed.LastIndexOf("[Chase]")));
+        new GameObject("Thief").AddComponent<Thief>();
+        Assert.DoesNotContain("error:", Play.Do("key escape", "click MainMenu", "wait 1"));
+        Assert.Equal("MainMenu", Play.Scene);
     }
 }

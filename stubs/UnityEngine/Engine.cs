@@ -30,7 +30,7 @@ namespace UnityEngine
         class Delayed { internal float at; internal Action action; }
         internal class Routine { internal IEnumerator body; internal float resumeAt; internal int frame; }
 
-        /// <summary>A new run: everything goes, saved preferences are read back, the scene loads.</summary>
+        /// <summary>A new run: everything goes, saved preferences are read back, the scene loads; a scene that can't be loaded ends the run.</summary>
         public static void Start(string scene)
         {
             foreach (var g in objects.ToList()) if (g.transform.parent == null) Destroy(g);
@@ -43,6 +43,7 @@ namespace UnityEngine
             PlayerPrefs.Load();
             SceneManager.LoadScene(scene);
             if (pendingLoad != null) Load();
+            else Quit();
         }
 
         public static void Press(KeyCode key) => keys.Add(key);
@@ -201,6 +202,8 @@ namespace UnityEngine
             foreach (var g in objects.Skip(first).ToList()) if (!g.destroyed && g.activeInHierarchy) Activated(g, true);
             if (pendingOperation != null) pendingOperation.isDone = true;
             pendingOperation = null;
+            // The new scene's objects start before its first frame is seen or tapped.
+            Each("Start");
         }
     }
 }
