@@ -33,7 +33,8 @@ public class ScriptManager : MonoBehaviour
         clickSound = GameObject.Find("SoundManager").GetComponent<AudioSource>();
         bgMusic.enabled=false;
 
-        Cars = new List<GameObject>();
+        // Keeps the cars assigned in the Inspector or registered before Start.
+        Cars = Cars ?? new List<GameObject>();
         CurrentLevel = PlayerPrefs.GetInt("CurrentCurrentLevel");
         // The time limit is stored per level under "Level{n}Time". A missing key reads as 0, so
         // Update goes straight to the fail branch.
