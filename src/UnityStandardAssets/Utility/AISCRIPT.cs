@@ -188,6 +188,9 @@ namespace UnityStandardAssets.Utility
                 a = 0;
                 while (a < enemylist.Count)
                 {
+                    // Every enemy keeps the hit enemy's index, so only that enemy plays the
+                    // time-out clip.
+                    enemylist[a].GetComponent<AISCRIPT>().enemycollid = enemycollid;
                     // The hit enemy plays clip 2, and all the others stop defending and play clip
                     // 6.
                     if (a != enemycollid)
