@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Utility;
 using VoxelBusters.NativePlugins;
 using Xunit;
+using Object = UnityEngine.Object;
 
 /// <summary>The rules, branches and error paths that the jobs rest on.</summary>
 public class RuleTests
@@ -141,6 +143,12 @@ public class RuleTests
         Assert.Contains("EnemyScore \"01\"", timesUp);
         Assert.Contains("Clock \"00:00\"", timesUp);
         Assert.Contains("Round \"Round 2\"", Play.Do("wait 4"));
+
+        Play.Level(1);
+        Assert.Contains("Defender2 at (-0.4, 430.0, 0.8) tackle", Play.Do("wait 9", "click Walk", "wait 10"));
+        var hitTimesUp = Play.Do("wait 79");
+        Assert.Contains("Defender1 at (-3.0, 430.0, 4.0) watch", hitTimesUp);
+        Assert.Contains("Defender2 at (-0.4, 430.0, 0.8) cheer", hitTimesUp);
     }
 
     class Thief : MonoBehaviour
@@ -157,6 +165,11 @@ public class RuleTests
             new GameObject("Thief").AddComponent<Thief>();
         }
         Play.Start("PlayerSelect", () => PlayerPrefs.SetInt("CurrentCurrentLevel", 2));
+        int index = Engine.Scenes.FindIndex(s => s.name == "Chase");
+        var build = Engine.Scenes[index].build;
+        Engine.Scenes[index] = ("Chase", () => { build(); Object.FindObjectOfType<ScriptManager>().Cars = new List<GameObject> { new GameObject("Car") }; });
+        try { Assert.Contains("Busted \"Busted: 0/1\"", Play.Run("Chase")); }
+        finally { Engine.Scenes[index] = ("Chase", build); }
         Chase();
         Assert.Contains("Timer \"Time: 0:55\"", Play.Do("wait 0"));
         Assert.Contains("Resume | Replay | MainMenu", Play.Do("key escape"));
