@@ -74,7 +74,7 @@ public class GlobalGameObject : MonoBehaviour
             PlayerPrefs.SetInt("Player1", 0);
             PlayerPrefs.SetInt("Player2", 1);
             PlayerPrefs.SetInt("Player3", 2);
-            PlayerPrefs.SetInt("Player3", 3);
+            PlayerPrefs.SetInt("Player4", 3);
             // Both scores start at zero. The defaults are saved to disk at once, so they persist
             // even if the app closes right away.
             PlayerPrefs.SetInt("enemyscore", 0);
