@@ -11,6 +11,7 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
+        public void RemoveListener(UnityAction call) => calls.Remove(call);
         /// <summary>Calls each listener; an exception is printed and the rest still run.</summary>
         public void Invoke()
         {

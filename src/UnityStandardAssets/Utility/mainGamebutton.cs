@@ -260,8 +260,8 @@ namespace UnityStandardAssets.Utility
         public void punchactive()
         {
             punch.gameObject.SetActive(true);
-            // AddListener is called on each activation, so repeated calls add duplicate punc
-            // handlers.
+            // The handler is removed first, so repeated activations keep a single punc handler.
+            punch.onClick.RemoveListener(punc);
             punch.onClick.AddListener(punc);
         }
 
@@ -405,7 +405,8 @@ namespace UnityStandardAssets.Utility
             // Random.Range with ints excludes the maximum, so the result is 4 or 5.
             punchselected = UnityEngine.Random.Range(4, 6);
 
-            // AddListener is called every round, so walk gets another walker handler each time.
+            // Removed first, so walk keeps a single walker handler across rounds.
+            walk.onClick.RemoveListener(walker);
             walk.onClick.AddListener(walker);
         }
 
