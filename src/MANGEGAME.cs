@@ -59,46 +59,34 @@ public class MANGEGAME : MonoBehaviour
     {
         // Steps to the next camera and wraps to 0 at the end of Came.
         indexCamera = indexCamera + 1;
-        if (indexCamera >= (Came.Length))
+        if (indexCamera >= Came.Length)
         {
             indexCamera = 0;
         }
         // Turns off every camera and audio listener first, so only one of each is active
         // afterwards.
-        for (int i = 0; (i < (Came.Length)); i = (i + 1))
+        for (int i = 0; i < Came.Length; i++)
         {
-            // The bool cast uses Unity's object check, so destroyed or unassigned entries are
+            // Unity's object check makes destroyed or unassigned entries false, so they are
             // skipped.
-            if (((bool)(Came[i])))
+            if (Came[i] && Came[i].GetComponent<Camera>())
             {
-                if (((bool)(Came[i])) && ((bool)(Came[i].GetComponent<Camera>())))
-                {
-                    Came[i].GetComponent<Camera>().enabled = false;
-                }
+                Came[i].GetComponent<Camera>().enabled = false;
             }
-            if (((bool)(Came[i])))
+            if (Came[i] && Came[i].GetComponent<AudioListener>())
             {
-                if (((bool)(Came[i])) && ((bool)(Came[i].GetComponent<AudioListener>())))
-                {
-                    Came[i].GetComponent<AudioListener>().enabled = false;
-                }
+                Came[i].GetComponent<AudioListener>().enabled = false;
             }
         }
-        if (((bool)(Came[indexCamera])))
+        if (Came[indexCamera])
         {
-            if (((bool)(Came[indexCamera])))
+            if (Came[indexCamera].GetComponent<Camera>())
             {
-                if (((bool)(Came[indexCamera])) && ((bool)(Came[indexCamera].GetComponent<Camera>())))
-                {
-                    Came[indexCamera].GetComponent<Camera>().enabled = true;
-                }
+                Came[indexCamera].GetComponent<Camera>().enabled = true;
             }
-            if (((bool)(Came[indexCamera])))
+            if (Came[indexCamera].GetComponent<AudioListener>())
             {
-                if (((bool)(Came[indexCamera])) && ((bool)(Came[indexCamera].GetComponent<AudioListener>())))
-                {
-                    Came[indexCamera].GetComponent<AudioListener>().enabled = true;
-                }
+                Came[indexCamera].GetComponent<AudioListener>().enabled = true;
             }
         }
     }
