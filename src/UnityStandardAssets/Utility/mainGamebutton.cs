@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using SWS;
@@ -363,8 +362,7 @@ namespace UnityStandardAssets.Utility
         public void scoreENEMY()
         {
             song = 2;
-            GameObject.Find("MusicManager").GetComponent<MusicManager>().currentSong = Convert.ToInt32(2);
-            song = 2;
+            GameObject.Find("MusicManager").GetComponent<MusicManager>().currentSong = 2;
             GameObject.Find("MusicManager").GetComponent<MusicManager>().changeMusic11();
             GameObject.Find("MusicManager").GetComponent<AudioSource>().volume = 0.2f;
             ENEMYSCORE++;
