@@ -439,7 +439,7 @@ namespace UnityStandardAssets.Utility
                 }
                 if (PLAYERSCORE == 2)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 2
@@ -447,11 +447,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 2)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 2)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 3
@@ -459,11 +459,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 3)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 3)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 4
@@ -471,11 +471,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 3)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 3)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 5
@@ -483,11 +483,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 4)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 4)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 6
@@ -495,11 +495,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 4)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 4)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 7
@@ -507,11 +507,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 4)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 4)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 8
@@ -519,11 +519,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 4)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 4)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 9
@@ -531,11 +531,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 5)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 5)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 10
@@ -543,11 +543,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 5)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 5)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 11
@@ -555,11 +555,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 6)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 6)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 12
@@ -567,11 +567,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 6)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 6)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 13
@@ -579,11 +579,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 6)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 6)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 14
@@ -591,7 +591,7 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 6)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 6)
                 {
@@ -603,11 +603,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 7)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 7)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 16
@@ -615,11 +615,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 7)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 7)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
             // level 17
@@ -627,7 +627,7 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 7)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 7)
                 {
@@ -639,11 +639,11 @@ namespace UnityStandardAssets.Utility
             {
                 if (ENEMYSCORE == 7)
                 {
-                    StartCoroutine(lvlfailed()); ;
+                    StartCoroutine(lvlfailed());
                 }
                 if (PLAYERSCORE == 7)
                 {
-                    StartCoroutine(lvlwin()); ;
+                    StartCoroutine(lvlwin());
                 }
             }
         }
