@@ -352,9 +352,7 @@ namespace UnityStandardAssets.Utility
             startint++;
             // Scores are floats and only whole steps are added, so Floor only trims the value for
             // the "00" format.
-            float display = Mathf.Floor(PLAYERSCORE);
-            string min = display.ToString("00");
-            ourscore.text = string.Empty + min + string.Empty;
+            ourscore.text = Mathf.Floor(PLAYERSCORE).ToString("00");
             StartCoroutine(changeattack());
         }
 
@@ -367,9 +365,7 @@ namespace UnityStandardAssets.Utility
             GameObject.Find("MusicManager").GetComponent<AudioSource>().volume = 0.2f;
             ENEMYSCORE++;
             startint++;
-            float display = Mathf.Floor(ENEMYSCORE);
-            string min = display.ToString("00");
-            enemyscore.text = string.Empty + min + string.Empty;
+            enemyscore.text = Mathf.Floor(ENEMYSCORE).ToString("00");
             // Stops the player and sets animation 10 for the lost round.
             Player.GetComponent<splineMove>().Pause(0f);
             Player.GetComponent<playerscript>().y = 10;
@@ -665,7 +661,7 @@ namespace UnityStandardAssets.Utility
         private IEnumerator startext()
         {
             starup.SetActive(true);
-            starttext.text = "Round " + startint + string.Empty;
+            starttext.text = "Round " + startint;
             yield return new WaitForSeconds(1.5f);
             starup.SetActive(false);
             // walk only appears once the round banner has gone.
