@@ -60,11 +60,11 @@ public class PopUpManager : MonoBehaviour
     public void display()
     {
         DisplayPopUp1();
-        StartCoroutine(dis());
+        StartCoroutine(closeAfterDelay());
     }
 
 
-    IEnumerator dis()
+    IEnumerator closeAfterDelay()
     {
         yield return new WaitForSeconds(2.5f);
         OKPressed();

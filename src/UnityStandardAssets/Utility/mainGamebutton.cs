@@ -120,9 +120,9 @@ namespace UnityStandardAssets.Utility
 
             adedo.SetActive(true);
             Playercamera.SetActive(true);
-            StartCoroutine(poppp());
+            StartCoroutine(showObjective());
         }
-        private IEnumerator poppp()
+        private IEnumerator showObjective()
         {
             GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().display();
 
@@ -194,9 +194,9 @@ namespace UnityStandardAssets.Utility
                 // Enemies are gathered by tag only once; later frames reuse the same list.
                 if (enemy.Count == 0)
                 {
-                    foreach (var rl in GameObject.FindGameObjectsWithTag("enemy"))
+                    foreach (var enemyObject in GameObject.FindGameObjectsWithTag("enemy"))
                     {
-                        enemy.Add(rl);
+                        enemy.Add(enemyObject);
                     }
                 }
                 // setting the enemie's animation
